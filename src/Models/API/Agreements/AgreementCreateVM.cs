@@ -1,0 +1,19 @@
+using Microsoft.AspNetCore.Http;
+using System.ComponentModel.DataAnnotations;
+
+namespace Web.Models.API.Agreements
+{
+    public class AgreementCreateVM
+    {
+        [Required]
+        public string Title { get; set; }
+        public string? Description { get; set; }
+        [Required]
+        public AgreementType Type { get; set; }
+        public long? StartDate { get; set; }
+        public long? EndDate { get; set; }
+        [Required]
+        public int FlatId { get; set; }
+        public List<IFormFile>? Files { get; set; }
+    }
+}

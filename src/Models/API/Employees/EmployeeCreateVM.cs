@@ -1,0 +1,28 @@
+using Common.Enums;
+using System.ComponentModel.DataAnnotations;
+
+namespace Web.Models.API.Employees
+{
+    public class EmployeeCreateVM
+    {
+        [StringLength(50, MinimumLength = 1)]
+        public string FirstName { get; set; }
+        [StringLength(50, MinimumLength = 1)]
+        public string LastName { get; set; }
+        [StringLength(50, MinimumLength = 1)]
+        public string? Position { get; set; }
+        [Required]
+        [DataType(DataType.EmailAddress)]
+        public string Email { get; set; }
+        public string PhoneNumber { get; set; }
+        [Required]
+        public UserStatus Status { get; set; }
+        [Required]
+        public Role Role { get; set; }
+        [Required]
+        [StringLength(50, MinimumLength = 1)]
+        public string Password { get; set; }
+        [StringLength(200)]
+        public string? Comment { get; set; }
+    }
+}
