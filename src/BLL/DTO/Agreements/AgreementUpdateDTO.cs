@@ -1,0 +1,11 @@
+namespace BLL.DTO.Agreements;
+
+public class AgreementUpdateDTO
+{
+    public int Id { get; set; }
+    public string Title { get; set; }
+    public string? Description { get; set; }
+    public AgreementType Type { get; set; }
+    public DateTime? StartDate { get; set; }
+    public DateTime? EndDate { get; set; }
+}

@@ -1,0 +1,6 @@
+namespace BLL.DTO.Inspection;
+
+public class InspectionCreateDTO
+{
+    public int FlatId { get; set; }
+}

@@ -1,0 +1,7 @@
+namespace BLL.DTO.Users;
+
+public class UserDTO
+{
+    public int Id { get; set; }
+    public Role Role { get; set; }
+}

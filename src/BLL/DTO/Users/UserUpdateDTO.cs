@@ -1,0 +1,6 @@
+namespace BLL.DTO.Users;
+
+public class UserUpdateDTO
+{
+    public string? Password { get; set; }
+}

@@ -1,0 +1,7 @@
+namespace DAL.Entities.Enums;
+
+public enum InvoiceStatus
+{
+    Unpaid,
+    Paid
+}

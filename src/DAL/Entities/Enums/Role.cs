@@ -1,0 +1,9 @@
+namespace DAL.Entities.Enums;
+
+public enum Role
+{
+    Admin,
+    Employee,
+    Landlord,
+    Tenant
+}

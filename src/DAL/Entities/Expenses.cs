@@ -1,0 +1,16 @@
+namespace DAL.Entities;
+
+public class Expenses
+{
+    public int Id { get; set; }
+    public ExpensesType Type { get; set; }
+    public ExpensesStatus Status { get; set; }
+    public DateTime CreateTime { get; set; }
+    public DateTime UpdateTime { get; set; }
+    public DateTime StartDate { get; set; }
+    public decimal Value { get; set; }
+    public string? AccountNumber { get; set; }
+    public string? Comment { get; set; }
+    public int FlatId { get; set; }
+    public Flat? Flat { get; set; }
+}

@@ -1,0 +1,5 @@
+namespace DAL.Interfaces;
+
+public interface ISheduleService
+{
+}

@@ -1,0 +1,15 @@
+using Microsoft.AspNetCore.Http;
+
+namespace Web.Models.API.Invoices;
+
+public class InvoiceUpdateVM
+{
+    public int Id { get; set; }
+    public InvoiceStatus Status { get; set; }
+    public string? Title { get; set; }
+    public string? Description { get; set; }
+    public decimal Value { get; set; }
+    public string? Comment { get; set; }
+    public long EndTime { get; set; }
+    public List<IFormFile>? Files { get; set; }
+}

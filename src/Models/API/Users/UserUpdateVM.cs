@@ -1,0 +1,6 @@
+namespace Web.Models.API.Users;
+
+public class UserUpdateVM
+{
+    public string? newPassword { get; set; }
+}

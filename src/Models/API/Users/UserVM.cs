@@ -1,0 +1,7 @@
+namespace Web.Models.API.Users;
+
+public class UserVM
+{
+    public int Id { get; set; }
+    public Role Role { get; set; }
+}
