@@ -33,6 +33,8 @@ builder.Services.AddScoped<IFileService, FileService>();
 builder.Services.AddScoped<IEmailService, EmailService>();
 builder.Services.AddScoped<ILoginService, LoginService>();
 builder.Services.AddScoped<IEmployeeService, EmployeeService>();
+builder.Services.AddScoped<IFlatService, FlatService>();
+builder.Services.AddScoped<IExpensesService, ExpensesService>();
 builder.Services.AddScoped<ISheduleService, SheduleService>();
 
 builder.Services.AddQuartz();

@@ -12,4 +12,15 @@ public static class TestData
         FirstName = "First", LastName = "Last", Email = email, Role = role, Status = UserStatus.Active,
         PasswordHash = PasswordHelper.HashPassword(password, "change-this-global-salt")
     };
+
+    public static Flat Flat(string title, User? landlord = null) => new()
+    {
+        Title = title, City = "Warszawa", Street = "Prosta", Building = "1", Postcode = "00-001", Landlord = landlord
+    };
+
+    public static RentalContract Contract(Flat flat, User tenant, User employee, int startDaysAgo, int endDaysAhead) => new()
+    {
+        Flat = flat, Tenant = tenant, Employee = employee,
+        StartDate = DateTime.UtcNow.AddDays(-startDaysAgo), EndDate = DateTime.UtcNow.AddDays(endDaysAhead)
+    };
 }
