@@ -1,6 +1,7 @@
 using API.Infrastructure;
 using BLL.Helpers;
 using BLL.Interfaces;
+using BLL.Interfaces.Validation;
 using BLL.Services;
 using Common.Enums;
 using DAL;
@@ -35,6 +36,10 @@ builder.Services.AddScoped<ILoginService, LoginService>();
 builder.Services.AddScoped<IEmployeeService, EmployeeService>();
 builder.Services.AddScoped<IFlatService, FlatService>();
 builder.Services.AddScoped<IExpensesService, ExpensesService>();
+builder.Services.AddScoped<IAgreementService, AgreementService>();
+builder.Services.AddScoped<IValidationAgreementService, ValidationAgreementService>();
+builder.Services.AddScoped<IDocumentService, DocumentService>();
+builder.Services.AddScoped<IEquipmentService, EquipmentService>();
 builder.Services.AddScoped<ISheduleService, SheduleService>();
 
 builder.Services.AddQuartz();

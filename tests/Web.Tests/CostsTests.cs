@@ -8,27 +8,13 @@ namespace Web.Tests;
 [Collection("app")]
 public class CostsTests(TestApp app)
 {
-    private static MultipartFormDataContent Form(Dictionary<string, string> fields, string? fileName = null)
-    {
-        var form = new MultipartFormDataContent();
-        foreach (var (name, value) in fields)
-        {
-            form.Add(new StringContent(value), name);
-        }
-        if (fileName != null)
-        {
-            form.Add(new ByteArrayContent("scan"u8.ToArray()), "Files", fileName);
-        }
-        return form;
-    }
-
     [Fact]
     public async Task Costs_are_created_with_a_file_read_and_deleted()
     {
         var flat = TestData.Flat("Costs flat");
         app.Db(db => db.Flats.Add(flat));
         var admin = await app.Client();
-        var created = await admin.PostAsync("api/Flat/CostsCreate", Form(new()
+        var created = await admin.PostAsync("api/Flat/CostsCreate", TestData.Form(new()
         {
             ["Type"] = "Gas", ["Status"] = "Unpaid", ["Value"] = "120.40", ["AccountNumber"] = "PL10", ["StartDate"] = "1798761600", ["FlatId"] = $"{flat.Id}"
         }, "invoice.pdf"));
@@ -63,7 +49,7 @@ public class CostsTests(TestApp app)
             ["AccountNumber"] = "PL1", ["StartDate"] = "1801440000", ["IsSend"] = isSend
         };
 
-        Assert.Equal(HttpStatusCode.OK, (await admin.PutAsync("api/Flat/CostsUpdate", Form(Update("450.5", "true")))).StatusCode);
+        Assert.Equal(HttpStatusCode.OK, (await admin.PutAsync("api/Flat/CostsUpdate", TestData.Form(Update("450.5", "true")))).StatusCode);
         var mail = app.TakeMail()!;
         Assert.Equal("paying-tenant@flats.example", mail.To.ToString());
         Assert.Equal("HMGT: Powiadomienie o zmianie kosztów", mail.Subject);
@@ -71,7 +57,7 @@ public class CostsTests(TestApp app)
         Assert.Contains("Czynsz administracyjny: 450.5", mail.HtmlBody);
         Assert.Contains("Łącznie: 2450.5, (<s>2400.0</s>)", mail.HtmlBody);
 
-        Assert.Equal(HttpStatusCode.OK, (await admin.PutAsync("api/Flat/CostsUpdate", Form(Update("470", "false")))).StatusCode);
+        Assert.Equal(HttpStatusCode.OK, (await admin.PutAsync("api/Flat/CostsUpdate", TestData.Form(Update("470", "false")))).StatusCode);
         Assert.Null(app.TakeMail());
         var read = await admin.GetFromJsonAsync<JsonElement>($"api/Flat/GetCostsById?id={management.Id}");
         Assert.Equal(470m, read.GetProperty("value").GetDecimal());

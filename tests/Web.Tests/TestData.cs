@@ -23,4 +23,18 @@ public static class TestData
         Flat = flat, Tenant = tenant, Employee = employee,
         StartDate = DateTime.UtcNow.AddDays(-startDaysAgo), EndDate = DateTime.UtcNow.AddDays(endDaysAhead)
     };
+
+    public static MultipartFormDataContent Form(Dictionary<string, string> fields, string? fileName = null)
+    {
+        var form = new MultipartFormDataContent();
+        foreach (var (name, value) in fields)
+        {
+            form.Add(new StringContent(value), name);
+        }
+        if (fileName != null)
+        {
+            form.Add(new ByteArrayContent("scan"u8.ToArray()), "Files", fileName);
+        }
+        return form;
+    }
 }
