@@ -50,12 +50,19 @@ public class GuestTests(TestApp app)
         Assert.Equal(HttpStatusCode.BadRequest, (await app.Login("reset@flats.example", "Old-pass1")).StatusCode);
         var unknown = await client.PostAsJsonAsync("api/Guest/ResetPassword", new { email = "nobody@flats.example" });
         Assert.Equal(HttpStatusCode.BadRequest, unknown.StatusCode);
+
+        app.Db(db => db.Users.Add(TestData.User("a+b@fl.pl", "Old-pass1", Role.Tenant)));
+        Assert.Equal(HttpStatusCode.OK, (await client.PostAsJsonAsync("api/Guest/ResetPassword", new { email = "a+b@fl.pl" })).StatusCode);
+        Assert.Equal("a+b@fl.pl", app.TakeMail()!.To.ToString());
     }
 
     [Fact]
-    public async Task Test_mails_the_payment_reminder()
+    public async Task Test_mails_the_payment_reminder_for_an_admin_alone()
     {
-        Assert.Equal(HttpStatusCode.OK, (await app.Factory.CreateClient().GetAsync("api/Guest/Test")).StatusCode);
+        Assert.Equal(HttpStatusCode.Unauthorized, (await app.Factory.CreateClient().GetAsync("api/Guest/Test")).StatusCode);
+        Assert.Equal(HttpStatusCode.Forbidden, (await app.ClientFor(1, Role.Employee).GetAsync("api/Guest/Test")).StatusCode);
+        Assert.Null(app.TakeMail());
+        Assert.Equal(HttpStatusCode.OK, (await (await app.Client()).GetAsync("api/Guest/Test")).StatusCode);
         var mail = app.TakeMail()!;
         Assert.Equal("tester@mail.example", mail.To.ToString());
         Assert.Contains("Kwota do zapłaty wynosi 5487 zł, a termin płatności przypada na 08-03-2025", mail.HtmlBody);

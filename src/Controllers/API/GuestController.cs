@@ -105,9 +105,14 @@ public class GuestController : ControllerBase
     [Produces("application/json")]
     [ProducesResponseType(200)]
     [ProducesResponseType(typeof(ErrorModel), 400)]
+    [ProducesResponseType(401)]
     [ProducesResponseType(typeof(string), 500)]
     public async Task<IActionResult> Test()
     {
+        if (!User.IsInRole(nameof(Role.Admin)))
+        {
+            return User.Identity?.IsAuthenticated == true ? Forbid() : Unauthorized();
+        }
         int x = 5487;
         string message = _userHelper.GetMessageForMonthlyPaymentNotify((decimal?)x, new DateTime(2025, 3, 8), "Testowa");
         await _emailService.SendEmailAsync("tester@mail.example", "HMGT: Przypomnienie o nadchodzącym terminie płatności za wynajem", message);

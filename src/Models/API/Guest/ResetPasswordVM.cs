@@ -5,7 +5,7 @@ namespace Web.Models.API.Guest
     public class ResetPasswordVM
     {
         [Required]
-        [RegularExpression(@"[a-zA-Z0-9@-_-.]{10,50}")]
+        [EmailAddress]
         public string Email { get; set; }
     }
 }
