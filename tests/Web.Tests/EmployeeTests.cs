@@ -31,9 +31,10 @@ public class EmployeeTests(TestApp app)
         var id = listed.GetProperty("id").GetInt32();
         Assert.Equal(HttpStatusCode.OK, (await app.Login("crud@flats.example", "Ewa-pass1")).StatusCode);
 
-        await admin.PutAsJsonAsync("api/Employee/Update", new { id, lastName = "Zielinska", email = "crud@flats.example", status = 0 });
+        await admin.PutAsJsonAsync("api/Employee/Update", new { id, lastName = "Zielinska", email = "crud@flats.example", status = 0, role = (int)Role.Admin });
         var read = await admin.GetFromJsonAsync<JsonElement>($"api/Employee/GetById?id={id}");
         Assert.Equal("Zielinska", read.GetProperty("lastName").GetString());
+        Assert.Equal((int)Role.Admin, read.GetProperty("role").GetInt32());
         Assert.Equal("Ewa", read.GetProperty("firstName").GetString());
         Assert.Equal(HttpStatusCode.OK, (await app.Login("crud@flats.example", "Ewa-pass1")).StatusCode);
 

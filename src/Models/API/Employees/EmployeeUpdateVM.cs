@@ -18,7 +18,7 @@ public class EmployeeUpdateVM
     public string Email { get; set; }
     public string? PhoneNumber { get; set; }
     [Required]
-    public Role Role = Role.Employee;
+    public Role Role { get; set; } = Role.Employee;
     [Required]
     public UserStatus Status { get; set; }
     [StringLength(200)]
