@@ -79,8 +79,8 @@ internal class UserHelper
 
         if (pureRental > 0) stringBuilder.Append($"<br/>Czynsz najmu: {pureRental}");
         if (managementFee > 0) stringBuilder.Append($"<br/>Czynsz administracyjny: {managementFee}");
-        if (electricity > 0) stringBuilder.Append($"<br/>Prąd/gaz: {electricity}");
-        if (gas > 0) stringBuilder.Append($"<br/>Garaż: {gas}");
+        if (electricity > 0) stringBuilder.Append($"<br/>Prąd: {electricity}");
+        if (gas > 0) stringBuilder.Append($"<br/>Gaz: {gas}");
         if (internet > 0) stringBuilder.Append($"<br/>Internet: {internet}");
         stringBuilder.Append($"<br/>Łącznie: {newMonthlyPayment}, (<s>{oldMonthlyPayment}</s>)");
         stringBuilder.Append($"<br/>W razie pytań prosimy o kontakt z naszymi menedżerami.");
