@@ -82,8 +82,8 @@ namespace Web.Controllers.API
         {
             if (!ModelState.IsValid) { return BadRequest(_errorHelper.WrongData); }
             var newAgreementDTO = _mapper.Map<AgreementCreateDTO>(item);
-            var isValiad = await _validation.ValidateAgreement(newAgreementDTO.StartDate, newAgreementDTO.EndDate, newAgreementDTO.Type);
-            if (item.Files == null || !item.Files.Any() || !isValiad) return BadRequest(_errorHelper.WrongData);
+            var isValid = await _validation.ValidateAgreement(newAgreementDTO.StartDate, newAgreementDTO.EndDate, newAgreementDTO.Type);
+            if (item.Files == null || !item.Files.Any() || !isValid) return BadRequest(_errorHelper.WrongData);
             var newId = await _agreementService.Create(newAgreementDTO);
             await _fileService.SaveFilesAsync(item.Files, "/agreements/", newId);
             return Ok();

@@ -74,8 +74,8 @@ namespace Web.Controllers.API
                 return BadRequest(_errorHelper.WrongData);
             }
             
-            var newDocumentDTOs = _mapper.Map<DocumentCreateVM, DocumentCreateDTO>(item);
-            var newId = await _documentService.Create(newDocumentDTOs);
+            var newDocumentDTO = _mapper.Map<DocumentCreateVM, DocumentCreateDTO>(item);
+            var newId = await _documentService.Create(newDocumentDTO);
             
             await _fileService.SaveFilesAsync(item.Files, "/documents/", newId);
 

@@ -330,9 +330,9 @@ public class FlatController : ControllerBase
 
         if(item.Status == ExpensesStatus.Paid && oldSum != item.Value && item.IsSend == true)
         {
-            var emailDatat = await _expensesService.GetTenantMonthlyPayment(item.Id, (decimal)oldSum);
-            var message = _userHelper.GetTextUpdatePrice(updatedItem.StartDate, emailDatat.OldPayment, emailDatat.NewPayment, emailDatat.Expenses.ToList());
-            await _emailService.SendEmailAsync(emailDatat.EmailTenant, "HMGT: Powiadomienie o zmianie kosztów", message);
+            var emailData = await _expensesService.GetTenantMonthlyPayment(item.Id, (decimal)oldSum);
+            var message = _userHelper.GetTextUpdatePrice(updatedItem.StartDate, emailData.OldPayment, emailData.NewPayment, emailData.Expenses.ToList());
+            await _emailService.SendEmailAsync(emailData.EmailTenant, "HMGT: Powiadomienie o zmianie kosztów", message);
         }
 
         return Ok();
