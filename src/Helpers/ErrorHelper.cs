@@ -2,11 +2,11 @@ namespace Web.Helpers;
 
 public class ErrorHelper
 {
-    public ErrorModel WrongData => _codeOferrors.FirstOrDefault(x => x.Code == 102);
-    public ErrorModel InvoiceNotDeleted => _codeOferrors.FirstOrDefault(x => x.Code == 104);
-    public ErrorModel FileNotFound => _codeOferrors.FirstOrDefault(x => x.Code == 701);
-    public ErrorModel FileExists => _codeOferrors.FirstOrDefault(x => x.Code == 702);
-    private readonly ErrorModel[] _codeOferrors = new ErrorModel[]
+    public ErrorModel WrongData => _codeOfErrors.FirstOrDefault(x => x.Code == 102);
+    public ErrorModel InvoiceNotDeleted => _codeOfErrors.FirstOrDefault(x => x.Code == 104);
+    public ErrorModel FileNotFound => _codeOfErrors.FirstOrDefault(x => x.Code == 701);
+    public ErrorModel FileExists => _codeOfErrors.FirstOrDefault(x => x.Code == 702);
+    private readonly ErrorModel[] _codeOfErrors = new ErrorModel[]
     { 
         new ErrorModel(102,"Wrong data"),
         new ErrorModel(701,"File not found"),

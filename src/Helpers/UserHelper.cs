@@ -9,7 +9,7 @@ namespace Web.Helpers;
 
 internal class UserHelper
 {
-    internal string GenerateAuthotizationToken(int userId, string secretKey)
+    internal string GenerateAuthorizationToken(int userId, string secretKey)
     {
         var tokenHandler = new JwtSecurityTokenHandler();
         var key = Encoding.ASCII.GetBytes(secretKey);
