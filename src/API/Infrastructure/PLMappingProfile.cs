@@ -102,7 +102,7 @@ namespace API.Infrastructure
                 .ForAllMembers(s => s.AllowNull());
 
             CreateMap<FlatUpdateVM, FlatUpdateDTO>()
-                .ForMember(s => s.YearBuilt, dest => dest.MapFrom(r => TimeConverter.UnixSecondsToDateTime((long)r.YearBuilt)))
+                .ForMember(s => s.YearBuilt, dest => dest.MapFrom(r => TimeConverter.UnixSecondsToDateTime(r.YearBuilt)))
                 .ForAllMembers(s => s.AllowNull());
 
 

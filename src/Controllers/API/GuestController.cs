@@ -113,8 +113,7 @@ public class GuestController : ControllerBase
         {
             return User.Identity?.IsAuthenticated == true ? Forbid() : Unauthorized();
         }
-        int x = 5487;
-        string message = _userHelper.GetMessageForMonthlyPaymentNotify((decimal?)x, new DateTime(2025, 3, 8), "Testowa");
+        string message = _userHelper.GetMessageForMonthlyPaymentNotify(5487, new DateTime(2025, 3, 8), "Testowa");
         await _emailService.SendEmailAsync("tester@mail.example", "HMGT: Przypomnienie o nadchodzącym terminie płatności za wynajem", message);
 
         return Ok();
