@@ -7,7 +7,7 @@ using Web.Interfaces;
 namespace Web.Services
 {
     /// <summary>
-    /// Sends HTML mail over SMTP with the server named in the "Email" settings.
+    /// Sends HTML mail over SMTP with the server named in the "EmailSetting" settings.
     /// </summary>
     public class EmailService : IEmailService
     {

@@ -231,7 +231,7 @@ public class FlatController : ControllerBase
         return Ok();
     }
 
-    //Expenses---------?????????????--------
+    //Expenses
 
     //GET api/Flat/GetCostsById
     [Authorize(Roles = "Admin, Employee, Landlord, Tenant")]
