@@ -41,7 +41,7 @@ namespace API.Infrastructure
              * Если удалить метод AllowNull то мы упадем на том если в одном из свойств этого обьекта нам вернется null
              */
             CreateMap<DocumentDTO, DocumentVM>()
-                .ForMember(s => s.CreateTime, dest => dest.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.CreateTime)))
+                .ForMember(s => s.CreateTime, opt => opt.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.CreateTime)))
                 .ForAllMembers(s => s.AllowNull());
 
             CreateMap<DocumentCreateVM, DocumentCreateDTO>()
@@ -51,8 +51,8 @@ namespace API.Infrastructure
                 .ForAllMembers(s => s.AllowNull());
 
             CreateMap<EmployeeDTO, EmployeeVM>()
-                .ForMember(s => s.CreateTime, dest => dest.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.CreateTime)))
-                .ForMember(s => s.UpdateTime, dest => dest.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.UpdateTime)))
+                .ForMember(s => s.CreateTime, opt => opt.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.CreateTime)))
+                .ForMember(s => s.UpdateTime, opt => opt.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.UpdateTime)))
                 .ForAllMembers(s => s.AllowNull());
 
 
@@ -65,8 +65,8 @@ namespace API.Infrastructure
 
 
             CreateMap<TenantDTO, TenantVM>()
-                .ForMember(s => s.CreateTime, dest => dest.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.CreateTime)))
-                .ForMember(s => s.UpdateTime, dest => dest.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.UpdateTime)))
+                .ForMember(s => s.CreateTime, opt => opt.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.CreateTime)))
+                .ForMember(s => s.UpdateTime, opt => opt.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.UpdateTime)))
                 .ForAllMembers(s => s.AllowNull());
 
             CreateMap<TenantCreateVM, TenantCreateDTO>()
@@ -78,8 +78,8 @@ namespace API.Infrastructure
 
 
             CreateMap<LandlordDTO, LandlordVM>()
-                .ForMember(s => s.CreateTime, dest => dest.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.CreateTime)))
-                .ForMember(s => s.UpdateTime, dest => dest.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.UpdateTime)))
+                .ForMember(s => s.CreateTime, opt => opt.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.CreateTime)))
+                .ForMember(s => s.UpdateTime, opt => opt.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.UpdateTime)))
                 .ForAllMembers(s => s.AllowNull());
 
             CreateMap<LandlordCreateVM, LandlordCreateDTO>()
@@ -92,45 +92,45 @@ namespace API.Infrastructure
 
             // так как у нас формат даты отличается (long - DateTime) мы используем явное преобразование
             CreateMap<FlatDTO, FlatVM>()
-                .ForMember(s => s.YearBuilt, dest => dest.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.YearBuilt)))
-                .ForMember(s => s.CreateTime, dest => dest.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.CreateTime)))
-                .ForMember(s => s.UpdateTime, dest => dest.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.UpdateTime)))
+                .ForMember(s => s.YearBuilt, opt => opt.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.YearBuilt)))
+                .ForMember(s => s.CreateTime, opt => opt.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.CreateTime)))
+                .ForMember(s => s.UpdateTime, opt => opt.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.UpdateTime)))
                 .ForAllMembers(s => s.AllowNull());
 
             CreateMap<FlatCreateVM, FlatCreateDTO>()
-                .ForMember(s => s.YearBuilt, dest => dest.MapFrom(r => TimeConverter.UnixSecondsToDateTime(r.YearBuilt)))
+                .ForMember(s => s.YearBuilt, opt => opt.MapFrom(r => TimeConverter.UnixSecondsToDateTime(r.YearBuilt)))
                 .ForAllMembers(s => s.AllowNull());
 
             CreateMap<FlatUpdateVM, FlatUpdateDTO>()
-                .ForMember(s => s.YearBuilt, dest => dest.MapFrom(r => TimeConverter.UnixSecondsToDateTime(r.YearBuilt)))
+                .ForMember(s => s.YearBuilt, opt => opt.MapFrom(r => TimeConverter.UnixSecondsToDateTime(r.YearBuilt)))
                 .ForAllMembers(s => s.AllowNull());
 
 
             CreateMap<FlatContractDTO, FlatContractVM>()
-                .ForMember(x => x.Flat, dest => dest.MapFrom(r => r.Flat))
-                .ForMember(x => x.ActualContract, dest => dest.MapFrom(r => r.ActualContract))
+                .ForMember(x => x.Flat, opt => opt.MapFrom(r => r.Flat))
+                .ForMember(x => x.ActualContract, opt => opt.MapFrom(r => r.ActualContract))
                 .ForAllMembers(s => s.AllowNull());
 
 
             CreateMap<AgreementDTO, AgreementVM>()
-                .ForMember(s => s.CreateTime, dest => dest.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.CreateTime)))
-                .ForMember(s => s.StartDate, dest => dest.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.StartDate)))
-                .ForMember(s => s.EndDate, dest => dest.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.EndDate)))
+                .ForMember(s => s.CreateTime, opt => opt.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.CreateTime)))
+                .ForMember(s => s.StartDate, opt => opt.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.StartDate)))
+                .ForMember(s => s.EndDate, opt => opt.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.EndDate)))
                 .ForAllMembers(s => s.AllowNull());
 
             CreateMap<AgreementUpdateVM, AgreementUpdateDTO>()
-                .ForMember(s => s.StartDate, dest => dest.MapFrom(r => TimeConverter.UnixSecondsToDateTime(r.StartDate)))
-                .ForMember(s => s.EndDate, dest => dest.MapFrom(r => TimeConverter.UnixSecondsToDateTime(r.EndDate)))
+                .ForMember(s => s.StartDate, opt => opt.MapFrom(r => TimeConverter.UnixSecondsToDateTime(r.StartDate)))
+                .ForMember(s => s.EndDate, opt => opt.MapFrom(r => TimeConverter.UnixSecondsToDateTime(r.EndDate)))
                 .ForAllMembers(s => s.AllowNull());
 
             CreateMap<AgreementCreateVM, AgreementCreateDTO>()
-                .ForMember(s => s.StartDate, dest => dest.MapFrom(r => TimeConverter.UnixSecondsToDateTime(r.StartDate)))
-                .ForMember(s => s.EndDate, dest => dest.MapFrom(r => TimeConverter.UnixSecondsToDateTime(r.EndDate)))
+                .ForMember(s => s.StartDate, opt => opt.MapFrom(r => TimeConverter.UnixSecondsToDateTime(r.StartDate)))
+                .ForMember(s => s.EndDate, opt => opt.MapFrom(r => TimeConverter.UnixSecondsToDateTime(r.EndDate)))
                 .ForAllMembers(s => s.AllowNull());
 
 
             CreateMap<EquipmentDTO, EquipmentVM>()
-                .ForMember(s => s.CreateTime, dest => dest.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.CreateTime)))
+                .ForMember(s => s.CreateTime, opt => opt.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.CreateTime)))
                 .ForAllMembers(s => s.AllowNull());
 
             CreateMap<EquipmentCreateVM, EquipmentCreateDTO>()
@@ -141,7 +141,7 @@ namespace API.Infrastructure
 
 
             CreateMap<InspectionDTO, InspectionVM>()
-                .ForMember(s => s.CreateTime, dest => dest.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.CreateTime)))
+                .ForMember(s => s.CreateTime, opt => opt.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.CreateTime)))
                 .ForAllMembers(s => s.AllowNull());
 
             CreateMap<InspectionCreateVM, InspectionCreateDTO>()
@@ -149,7 +149,7 @@ namespace API.Infrastructure
 
 
             CreateMap<MeterDTO, MeterVM>()
-                .ForMember(s => s.CreateTime, dest => dest.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.CreateTime)))
+                .ForMember(s => s.CreateTime, opt => opt.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.CreateTime)))
                 .ForAllMembers(s => s.AllowNull());
 
             CreateMap<MeterCreateVM, MeterCreateDTO>()
@@ -159,52 +159,52 @@ namespace API.Infrastructure
                 .ForAllMembers(s => s.AllowNull());
 
             CreateMap<RentalContractDTO, RentalContractVM>()
-                .ForMember(s => s.CreateTime, dest => dest.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.CreateTime)))
-                .ForMember(s => s.StartDate, dest => dest.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.StartDate)))
-                .ForMember(s => s.EndDate, dest => dest.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.EndDate)))
+                .ForMember(s => s.CreateTime, opt => opt.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.CreateTime)))
+                .ForMember(s => s.StartDate, opt => opt.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.StartDate)))
+                .ForMember(s => s.EndDate, opt => opt.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.EndDate)))
                 .ForAllMembers(s => s.AllowNull());
 
             // The StartDate is of the DateTime type
             // because when you compare this parameter with the 'Long' type, an error occurs.
             CreateMap<RentalContractUpdateVM, RentalContractUpdateDTO>()
-                .ForMember(s => s.StartDate, dest => dest.MapFrom(r => TimeConverter.UnixSecondsToDateTime(r.StartDate)))
-                .ForMember(s => s.EndDate, dest => dest.MapFrom(r => TimeConverter.UnixSecondsToDateTime(r.EndDate)))
+                .ForMember(s => s.StartDate, opt => opt.MapFrom(r => TimeConverter.UnixSecondsToDateTime(r.StartDate)))
+                .ForMember(s => s.EndDate, opt => opt.MapFrom(r => TimeConverter.UnixSecondsToDateTime(r.EndDate)))
                 .ForAllMembers(s => s.AllowNull());
 
             CreateMap<RentalContractCreateVM, RentalContractCreateDTO>()
-                .ForMember(s => s.StartDate, dest => dest.MapFrom(r => TimeConverter.UnixSecondsToDateTime(r.StartDate)))
-                .ForMember(s => s.EndDate, dest => dest.MapFrom(r => TimeConverter.UnixSecondsToDateTime(r.EndDate)))
+                .ForMember(s => s.StartDate, opt => opt.MapFrom(r => TimeConverter.UnixSecondsToDateTime(r.StartDate)))
+                .ForMember(s => s.EndDate, opt => opt.MapFrom(r => TimeConverter.UnixSecondsToDateTime(r.EndDate)))
                 .ForAllMembers(s => s.AllowNull());
 
 
             CreateMap<ExpensesDTO, ExpensesVM>()
-                .ForMember(s => s.CreateTime, dest => dest.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.CreateTime)))
-                .ForMember(s => s.UpdateTime, dest => dest.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.UpdateTime)))
-                .ForMember(s => s.StartDate, dest => dest.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.StartDate)))
+                .ForMember(s => s.CreateTime, opt => opt.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.CreateTime)))
+                .ForMember(s => s.UpdateTime, opt => opt.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.UpdateTime)))
+                .ForMember(s => s.StartDate, opt => opt.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.StartDate)))
                 .ForAllMembers(s => s.AllowNull());
 
             // The StartDate is of the DateTime type
             // because when you compare this parameter with the 'Long' type, an error occurs.
             CreateMap<ExpensesCreateVM, ExpensesCreateDTO>()
-                .ForMember(s => s.StartDate, dest => dest.MapFrom(r => TimeConverter.UnixSecondsToDateTime(r.StartDate)))
+                .ForMember(s => s.StartDate, opt => opt.MapFrom(r => TimeConverter.UnixSecondsToDateTime(r.StartDate)))
                 .ForAllMembers(s => s.AllowNull());
 
             CreateMap<ExpensesUpdateVM, ExpensesUpdateDTO>()
-                .ForMember(s => s.StartDate, dest => dest.MapFrom(r => TimeConverter.UnixSecondsToDateTime(r.StartDate)))
+                .ForMember(s => s.StartDate, opt => opt.MapFrom(r => TimeConverter.UnixSecondsToDateTime(r.StartDate)))
                 .ForAllMembers(s => s.AllowNull());
 
 
             CreateMap<InvoiceDTO, InvoiceVM>()
-                .ForMember(s => s.CreateTime, dest => dest.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.CreateTime)))
-                .ForMember(s => s.EndTime, dest => dest.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.EndTime)))
+                .ForMember(s => s.CreateTime, opt => opt.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.CreateTime)))
+                .ForMember(s => s.EndTime, opt => opt.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.EndTime)))
                 .ForAllMembers(s => s.AllowNull());
 
             CreateMap<InvoiceCreateVM, InvoiceCreateDTO>()
-                .ForMember(s => s.EndTime, dest => dest.MapFrom(r => TimeConverter.UnixSecondsToDateTime(r.EndTime)))
+                .ForMember(s => s.EndTime, opt => opt.MapFrom(r => TimeConverter.UnixSecondsToDateTime(r.EndTime)))
                 .ForAllMembers(s => s.AllowNull());
 
             CreateMap<InvoiceUpdateVM, InvoiceUpdateDTO>()
-                .ForMember(s => s.EndTime, dest => dest.MapFrom(r => TimeConverter.UnixSecondsToDateTime(r.EndTime)))
+                .ForMember(s => s.EndTime, opt => opt.MapFrom(r => TimeConverter.UnixSecondsToDateTime(r.EndTime)))
                 .ForAllMembers(s => s.AllowNull());
 
 
@@ -212,23 +212,23 @@ namespace API.Infrastructure
                 .ForAllMembers(s => s.AllowNull());
 
             CreateMap<UserUpdateVM, UserUpdateDTO>()
-                .ForMember(s => s.Password, dest => dest.MapFrom(r => r.newPassword))
+                .ForMember(s => s.Password, opt => opt.MapFrom(r => r.newPassword))
                 .ForAllMembers(s => s.AllowNull());
 
 
             CreateMap<ExportFilesDTO, ExportFilesVM>()
-                .ForMember(s => s.CreateTime, dest => dest.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.CreateTime)))
+                .ForMember(s => s.CreateTime, opt => opt.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.CreateTime)))
                 .ForAllMembers(s => s.AllowNull());
 
             CreateMap<ExportFilesFullDTO, ExportFilesFullVM>()
-                .ForMember(s => s.CreateTime, dest => dest.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.CreateTime)))
+                .ForMember(s => s.CreateTime, opt => opt.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.CreateTime)))
                 .ForAllMembers(s => s.AllowNull());
 
 
             CreateMap<TransactionDTO, TransactionVM>()
-                .ForMember(s => s.PaymentTime, dest => dest.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.PaymentTime)))
-                .ForMember(s => s.UpdateTime, dest => dest.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.UpdateTime)))
-                .ForMember(s => s.CreateTime, dest => dest.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.CreateTime)))
+                .ForMember(s => s.PaymentTime, opt => opt.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.PaymentTime)))
+                .ForMember(s => s.UpdateTime, opt => opt.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.UpdateTime)))
+                .ForMember(s => s.CreateTime, opt => opt.MapFrom(r => TimeConverter.DateTimeToUnixSeconds(r.CreateTime)))
                 .ForAllMembers(s => s.AllowNull());
 
             CreateMap<TransactionUpdateVM, TransactionUpdateDTO>()
